@@ -1,0 +1,29 @@
+using UnityEngine;
+using Obdeto;
+
+/// <summary>
+/// Swaps which controller hand is primary.
+/// </summary>
+public class IngameVR_Flip : VRButton
+{ 
+    private bool reset;
+    private void Update()
+    {
+        // The trigger has to drop to half travel or less before another flip, so holding it on the
+        // button flips only once.
+        if(VRControls.instance.TriggerPrimary <= 0.5f)
+        {
+            reset = false;
+        }
+    }
+    public override void Select()
+    {
+        // The click sound plays on every Select, including repeats that the latch ignores.
+        UISoundManager.instance.PlayButtonClickSound();
+        if (!reset)
+        {
+            VRControls.instance.ControllersFlipped = !VRControls.instance.ControllersFlipped;
+            reset = true;
+        }
+    }
+}
