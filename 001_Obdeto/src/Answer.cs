@@ -1,0 +1,7 @@
+/// <summary>
+/// Result of checking one work-card row.
+/// </summary>
+public enum Answer
+{
+    Right, Wrong
+}

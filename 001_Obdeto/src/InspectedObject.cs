@@ -1,0 +1,7 @@
+/// <summary>
+/// What a work-card row inspects.
+/// </summary>
+public enum InspectedObject
+{
+    Miner, Truck
+}

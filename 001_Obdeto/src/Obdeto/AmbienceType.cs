@@ -1,0 +1,10 @@
+namespace Obdeto
+{
+    /// <summary>
+    /// Ambience of the place the player is in.
+    /// </summary>
+    public enum AmbienceType
+    {
+        outside, inside
+    }
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+
+/// <summary>
+/// Selects the VRButton the primary controller points at, once on each trigger press.
+/// </summary>
+public class VRPointer : MonoBehaviour
+{
+    private float lastTrigger;
+
+    private void Update()
+    {
+        float trigger = VRControls.instance.TriggerPrimary;
+
+        if (trigger > 0.5f && lastTrigger <= 0.5f)
+        {
+            RaycastHit hit;
+            if (Physics.Raycast(VRControls.instance.PosPrimary, VRControls.instance.RotPrimary * Vector3.forward, out hit))
+            {
+                VRButton button = hit.transform.GetComponent<VRButton>();
+                if (button != null)
+                {
+                    button.Select();
+                }
+            }
+        }
+
+        lastTrigger = trigger;
+    }
+}
