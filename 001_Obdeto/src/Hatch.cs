@@ -10,8 +10,9 @@ public class Hatch : Button3D
 
     private bool canPress = true;
 
-    private void Update()
+    protected override void Update()
     {
+        base.Update();
         UpdateRotation();
 
         // The VR trigger must drop to half or less before another Select toggles, while touch

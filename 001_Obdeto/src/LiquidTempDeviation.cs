@@ -35,8 +35,8 @@ public class LiquidTempDeviation : Deviation
 
     public override void DoAction()
     {
-        // isVehicleWarm is never set here, so it stays false and the cold reading is always the
-        // one changed.
+        // The reading that the engine's state shows, warm or cold, is the one changed.
+        isVehicleWarm = FindObjectOfType<VehicleTemperature>().IsWarm;
         if (isVehicleWarm)
         {
             valueWarm = GetRandomValue();
