@@ -58,9 +58,7 @@ public class TeleportTruck : VRButton
             obj.transform.position = transformInside.position + Vector3.down; //Shift axes to add the height
             obj.transform.rotation = transformInside.rotation;
 
-            // Both directions pass the outside rotation's y, which is a quaternion component and
-            // not an angle.
-            joystick.SetMouseLook(transformOutside.rotation.y);
+            joystick.SetMouseLook(transformInside.eulerAngles.y);
         }
 
         // Looked up again even though it is cached, so movement locking works if the joystick
@@ -88,7 +86,7 @@ public class TeleportTruck : VRButton
             obj.transform.position = transformOutside.position;
             obj.transform.rotation = transformOutside.rotation;
 
-            joystick.SetMouseLook(transformOutside.rotation.y);
+            joystick.SetMouseLook(transformOutside.eulerAngles.y);
         }
 
         JoystickMovement joyMovement = FindObjectOfType<JoystickMovement>();
