@@ -134,7 +134,9 @@ public static class Scenes
         foreach (string part in new[] { "Cab", "Engine" })
         {
             var label = Obj("NameLabel" + part, truck, new Vector3(part == "Cab" ? -1 : 1, 3, 6));
-            label.AddComponent<NamePanel>().Set("panel", Obj(part + "NamePanel", label));
+            var panel = Obj(part + "NamePanel", label);
+            panel.SetActive(false);
+            label.AddComponent<NamePanel>().Set("panel", panel);
         }
 
         var inside = Obj("InsidePoint", truck, new Vector3(0, 2.5f, 4));
