@@ -1,0 +1,186 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+public class TabletTests : SceneTest
+{
+    private string p;
+
+    private static bool Has(DeviationType t) => Field<List<Deviation>>(GameManager.Instance, "pickedWorkCardItems").Exists(d => d.DeviationSO.DeviationType == t);
+    private bool On(string name) => Find(p + name).activeSelf;
+    private void Use(string button) { if (p == "") Click(button); else Press(p + button); }
+
+    private static void Grip(float v)
+    {
+        OVRInput.Set(OVRInput.Axis1D.PrimaryHandTrigger, OVRInput.Controller.LTouch, v);
+        Host.Step(2);
+    }
+
+    private void Go(bool vr, int seed)
+    {
+        p = vr ? "VR" : "";
+        Random.InitState(seed);
+        Load("HaulTruck", vr);
+    }
+
+    private void Finish()
+    {
+        if (p == "") Click("ContinueButton");
+        else { Grip(1); Press("VRGameInfoClose"); Press("VRFinishInspect"); }
+    }
+
+    // Seed 5 picks the blinkers and the equipment. In 2D: equipment and coolant marked not ok, blinkers not ok then ok; VR rows stay ok.
+    private Tablet Round(bool vr)
+    {
+        Go(vr, 5);
+        if (!vr) Click("EquipmentNotOkButton");
+        Finish();
+        if (!vr) foreach (string b in new[] { "CoolantTemperatureNotOk", "BlinkersNotOk", "BlinkersOk" }) Click(b + "Button");
+        Use("DoneButton");
+        return vr ? Get<TabletVR>("ControllerL") : Get<Tablet2D>("Tablet2D");
+    }
+
+    private bool Right(DeviationType t) => Has(t) == (p == "" && t != DeviationType.Blinkers);
+
+    [Fact]
+    public void PickerMakesOnlyPickedDeviationsAppear()
+    {
+        var counts = new HashSet<int>();
+        for (int s = 0; s < 10; s++)
+        {
+            bool vr = s % 2 == 1;
+            Go(vr, s);
+            var picked = Field<List<Deviation>>(GameManager.Instance, "pickedWorkCardItems");
+            counts.Add(picked.Count);
+            Assert.Equal(picked.Count, picked.Distinct().Count());
+            Finish();
+            void Use3D(string n) { if (vr) Press(n); else Tap(n); }
+            Use3D("PowerButton");
+            int lit = 0;
+            foreach (string side in new[] { "BlinkerL", "BlinkerR" })
+            {
+                Use3D("BlinkerButton");
+                bool on = false;
+                for (int f = 0; f < 60; f++, Host.Step()) on |= Find(side).activeSelf;
+                lit += on ? 1 : 0;
+            }
+            bool outside = new[] { "Warm", "Cold" }.Any(g => Get<Image>("LiquidLevel" + g).fillAmount is < 0.35f or > 0.65f);
+            Assert.Equal((Has(DeviationType.CoolantTemperature), Has(DeviationType.Blinkers) ? 1 : 2, Has(DeviationType.Equipment)),
+                (outside, lit, !Get<DeviationInvisible>("Equipment").isOk));
+        }
+        Assert.Equal(new[] { 1, 2, 3 }, counts.OrderBy(c => c));
+
+        var all = Find("Deviations").GetComponentsInChildren<Deviation>().ToList();
+        for (int n = 0; n < 40; n++)
+        {
+            var got = Get<DeviationPicker>("GameManager").GetDeviationObjects(all.Take(n % 4).ToList());
+            Assert.InRange(got.Count, Mathf.Min(1, n % 4), n % 4);
+            Assert.Equal(got.Count, got.Distinct().Count());
+        }
+    }
+
+    [Theory, InlineData(false), InlineData(true)]
+    public void ContinueSwapsMinerRowsForTruckRows(bool vr)
+    {
+        Go(vr, 5);
+        (bool, bool, bool, bool, bool) State() => (On("CoolantTemperatureRow"), On("BlinkersRow"), On("EquipmentRow"), On("DonePanel"), GameManager.Instance.EquipmentCheck);
+        Assert.Equal((false, false, true, false, true), State());
+        Finish();
+        Assert.Equal((true, true, false, true, false), State());
+    }
+
+    [Theory, InlineData(false), InlineData(true)]
+    public void DoneScoresEveryRowAgainstPicked(bool vr)
+    {
+        foreach (TabletObject row in Round(vr).TabletObjects)
+        {
+            bool right = Right(row.DeviationSO.DeviationType);
+            Assert.Equal((right, !right), (On(row.DeviationSO.name + "RightMark"), On(row.DeviationSO.name + "WrongMark")));
+        }
+        Assert.Equal((false, true), (On("DonePanel"), On("BackToMenuPanel")));
+    }
+
+    [Theory, InlineData(false), InlineData(true)]
+    public void RowDetailsShowAnswerInCurrentLanguage(bool vr)
+    {
+        Tablet tablet = Round(vr);
+        LocalizationManager lm = LocalizationManager.Instance;
+        if (vr) lm.ChangeLanguge("en");
+        string panel = vr ? "TabletModelAnswerPanel" : "TabletContainerAnswerPanel";
+        foreach (TabletObject row in tablet.TabletObjects.Where(r => r.gameObject.activeSelf))
+        {
+            DeviationSO so = row.DeviationSO;
+            if (vr) Press(row.name); else Click(so.name + "InfoButton");
+            bool right = Right(so.DeviationType);
+            Assert.Equal((true, vr ? (right ? "CORRECT" : "INCORRECT") : (right ? "OIKEIN" : "VÄÄRIN"), lm.GetLocalization(Has(so.DeviationType) ? so.DeviationInfoKey : so.NoDeviationInfoKey)),
+                (Find(panel).activeSelf, Text(panel + "Answer"), Text(panel + "Detail")));
+            Use("AnswerCloseButton");
+            Assert.False(Find(panel).activeSelf);
+        }
+    }
+
+    [Theory, InlineData(false), InlineData(true)]
+    public void DialogueSendsAndReturnsToMenu(bool vr)
+    {
+        Round(vr);
+        Use("NextButton");
+        Assert.Equal((false, true, false), (On("WorkCard"), On("Dialogue"), On("PlayerMessage")));
+        Use("SendButton");
+        Assert.Equal((true, true, true, false), (On("PlayerMessage"), On("SupervisorReply"), On("DialogueDoneButton"), On("SendButton")));
+        Use("DialogueDoneButton");
+        Host.Step(2);
+        Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void Tablet2DSlidesAndLocksJoysticks()
+    {
+        Go(false, 0);
+        Finish();
+        var box = (RectTransform)Find("TabletContainer").transform;
+        Transform player = Find("Player").transform;
+        (float, bool) Drag(float x, TouchPhase phase = TouchPhase.Moved)
+        {
+            float yaw = player.eulerAngles.y;
+            Input.SetTouches(new Touch { position = new Vector2(x, 250), phase = phase });
+            Host.Step(2);
+            return (System.MathF.Round(box.anchoredPosition.y), player.eulerAngles.y != yaw);
+        }
+        Drag(1670, TouchPhase.Began);
+        Assert.Equal((-1380f, true), Drag(1720));
+        Get<Button>("TabletButton").onClick.Invoke();
+        Assert.Equal((-776f, false), Drag(1720));
+        Drag(1720, TouchPhase.Ended);
+        Input.SetTouches();
+        Host.Step(40);
+        Drag(1670, TouchPhase.Began);
+        Assert.Equal((0f, false), Drag(1720));
+        Click("TabletCloseButton");
+        Host.Step(40);
+        Assert.Equal((-1380f, true), Drag(1720));
+        Input.SetTouches();
+    }
+
+    [Fact]
+    public void TabletVRShowsWhileGripHeldAndStopsMoving()
+    {
+        Go(true, 0);
+        Transform rig = Find("Rig").transform;
+        (bool, float, bool) Try()
+        {
+            foreach (Vector2 v in new[] { new Vector2(1, 0), Vector2.zero, new Vector2(0, 1) })
+            {
+                OVRInput.Set(OVRInput.Axis2D.PrimaryThumbstick, OVRInput.Controller.RTouch, v);
+                Host.Step(2);
+            }
+            return (Find("TabletModel").activeSelf, System.MathF.Round(rig.eulerAngles.y), Find("TeleportPointer").activeSelf);
+        }
+        Grip(1);
+        Assert.Equal((true, 0f, false), Try());
+        Grip(0);
+        Assert.Equal((false, 45f, true), Try());
+    }
+}
