@@ -50,9 +50,10 @@ namespace Valve.VR
             }
         }
 
-        // Null when no action of that type has the path "/actions/<set>/in/<action>".
+        // The set by its short name, then the action by the set's path + "/in/<action>"; null when either or the type is missing.
         public static T GetAction<T>(string actionSet, string action) where T : SteamVR_Action =>
-            actionsByPath.TryGetValue("/actions/" + actionSet + "/in/" + action, out SteamVR_Action found) ? found as T : null;
+            actionSetsByShortName.TryGetValue(actionSet, out SteamVR_ActionSet set)
+            && actionsByPath.TryGetValue(set.fullPath + "/in/" + action, out SteamVR_Action found) ? found as T : null;
 
         public static bool GetState(string actionSet, string action, SteamVR_Input_Sources source) =>
             GetAction<SteamVR_Action_Boolean>(actionSet, action)?.Read(source) is bool held && held;
