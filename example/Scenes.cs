@@ -103,10 +103,9 @@ public static class Scenes
         var gauge = Obj("TemperatureGauge", truck, new Vector3(-2, 1.8f, 5));
         gauge.AddComponent<VehicleTemperature>().Set("tempPointer", Obj("Needle", gauge)).Set("warmRot", new Vector3(0, 0, -60));
         var coolant = Obj("CoolantGauge", deviations, new Vector3(-2, 2.2f, 5));
-        coolant.AddComponent<LiquidTempDeviation>().Set("deviationSO", coolantSO)
-            .Set("liquidLevelWarm", Ui("LiquidLevelWarm", coolant).AddComponent<Image>())
-            .Set("liquidLevelCold", Ui("LiquidLevelCold", coolant).AddComponent<Image>());
-        Host.Get<Image>("LiquidLevelWarm").fillAmount = Host.Get<Image>("LiquidLevelCold").fillAmount = 0.5f;
+        Image warmLevel = Ui("LiquidLevelWarm", coolant).AddComponent<Image>(), coldLevel = Ui("LiquidLevelCold", coolant).AddComponent<Image>();
+        warmLevel.fillAmount = coldLevel.fillAmount = 0.5f;
+        coolant.AddComponent<LiquidTempDeviation>().Set("deviationSO", coolantSO).Set("liquidLevelWarm", warmLevel).Set("liquidLevelCold", coldLevel);
         Label("CoolantUnit", coolant, "_temperatureUnit");
         var manager = Obj("GameManager");
         manager.AddComponent<GameManager>().Set("deviationsParentObject", deviations);
