@@ -219,7 +219,10 @@ public class MovementTests : SceneTest
         Stick(R, 0, 0, 15);
         Assert.True(fade.currentAlpha > 0.5f && !line.gameObject.activeSelf && rig.position == Vector3.zero);
         Assert.Equal("OutsideDirt>OutsideDirt|Outside", Sounds());
-        Host.Step(30);
+        hand.rotation = Quaternion.Euler(10, 0, 0);
+        Stick(R, 0, 1, 10);
+        Assert.False(pointer.gameObject.activeSelf);
+        Stick(R, 0, 0, 30);
         Near(new Vector3(0.3f, 0, 1.34f), rig.position);
     }
 

@@ -136,31 +136,29 @@ public class TabletTests : SceneTest
     }
 
     [Fact]
-    public void Tablet2DSlidesAndLocksJoysticks()
+    public void Tablet2DSlidesLocksJoysticksAndPlayerComesToRest()
     {
         Go(false, 0);
         Finish();
         var box = (RectTransform)Find("TabletContainer").transform;
         Transform player = Find("Player").transform;
-        (float, bool) Drag(float x, TouchPhase phase = TouchPhase.Moved)
+        (float, bool) Walk(int frames)
         {
-            float yaw = player.eulerAngles.y;
-            Input.SetTouches(new Touch { position = new Vector2(x, 250), phase = phase });
-            Host.Step(2);
-            return (System.MathF.Round(box.anchoredPosition.y), player.eulerAngles.y != yaw);
+            Vector3 at = player.position;
+            Host.Step(frames);
+            return (System.MathF.Round(box.anchoredPosition.y), player.position != at);
         }
-        Drag(1670, TouchPhase.Began);
-        Assert.Equal((-1380f, true), Drag(1720));
+        Input.SetTouches(new Touch { position = new Vector2(250, 250), phase = TouchPhase.Began });
+        Host.Step();
+        Input.SetTouches(new Touch { position = new Vector2(250, 350), phase = TouchPhase.Moved });
+        Assert.Equal((-1380f, true), Walk(10));
         Get<Button>("TabletButton").onClick.Invoke();
-        Assert.Equal((-776f, false), Drag(1720));
-        Drag(1720, TouchPhase.Ended);
-        Input.SetTouches();
-        Host.Step(40);
-        Drag(1670, TouchPhase.Began);
-        Assert.Equal((0f, false), Drag(1720));
+        Assert.Equal((-776f, true), Walk(2));
+        Walk(60);
+        Assert.Equal((0f, false), Walk(30));
         Click("TabletCloseButton");
         Host.Step(40);
-        Assert.Equal((-1380f, true), Drag(1720));
+        Assert.Equal((-1380f, true), Walk(2));
         Input.SetTouches();
     }
 
@@ -180,6 +178,7 @@ public class TabletTests : SceneTest
         }
         Grip(1);
         Assert.Equal((true, 0f, false), Try());
+        OVRInput.Set(OVRInput.Axis2D.PrimaryThumbstick, OVRInput.Controller.RTouch, Vector2.zero);
         Grip(0);
         Assert.Equal((false, 45f, true), Try());
     }

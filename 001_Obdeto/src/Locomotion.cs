@@ -115,7 +115,7 @@ public class Locomotion : MonoBehaviour
         {
             StartCoroutine(TeleportToNewLocation());
         }
-        else
+        else if (_teleporting)
         {
             // Release over invalid ground cancels the aim and re-arms teleporting.
             _teleporting = false;

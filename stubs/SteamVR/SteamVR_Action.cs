@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 namespace Valve.VR
 {
-    public enum SteamVR_Input_Sources { Any, LeftHand, RightHand }
+    public enum SteamVR_Input_Sources { LeftHand, RightHand }
 
     public interface ISteamVR_Action_In { }
 

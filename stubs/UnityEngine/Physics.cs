@@ -12,7 +12,6 @@ namespace UnityEngine
 
         public Bounds(Vector3 center, Vector3 size) { this.center = center; extents = size / 2; }
 
-        public Vector3 size => extents * 2;
         public Vector3 min => center - extents;
         public Vector3 max => center + extents;
 
@@ -54,14 +53,12 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Vector3 point { get; internal set; }
-        public float distance { get; internal set; }
         public Collider collider { get; internal set; }
         public Transform transform => collider?.transform;
     }
 
     public class Collider : Component
     {
-        public bool enabled { get; set; } = true;
         public bool isTrigger { get; set; }
         public Vector3 center { get; set; }
 
@@ -113,23 +110,29 @@ namespace UnityEngine
             var ray = new Ray(origin, direction);
             hit = default;
             float best = maxDistance;
-            foreach (Collider c in Host.components.OfType<Collider>().Where(c => !c.destroyed && c.enabled && c.gameObject.activeInHierarchy).ToList())
+            foreach (Collider c in Host.components.OfType<Collider>().Where(c => !c.destroyed && c.gameObject.activeInHierarchy).ToList())
             {
                 Bounds b = c.bounds;
                 if (!b.Contains(origin) && b.IntersectRay(ray, out float d) && d <= best)
                 {
                     best = d;
-                    hit = new RaycastHit { point = ray.GetPoint(d), distance = d, collider = c };
+                    hit = new RaycastHit { point = ray.GetPoint(d), collider = c };
                 }
             }
             return hit.collider != null;
         }
 
-        /// <summary>Moves each non-kinematic body by its velocity.</summary>
+        /// <summary>Moves each non-kinematic body by its velocity, then ground friction (the default material's 0.6) slows it horizontally to rest.</summary>
         internal static void Simulate(float deltaTime)
         {
             foreach (Rigidbody rb in Host.components.OfType<Rigidbody>().Where(r => !r.destroyed && !r.isKinematic && r.gameObject.activeInHierarchy).ToList())
+            {
                 rb.transform.position += rb.velocity * deltaTime;
+                Vector3 v = rb.velocity, horizontal = new Vector3(v.x, 0, v.z);
+                float speed = horizontal.magnitude;
+                if (speed > 0)
+                    rb.velocity = horizontal * (Math.Max(0, speed - 0.6f * 9.81f * deltaTime) / speed) + new Vector3(0, v.y, 0);
+            }
         }
     }
 }

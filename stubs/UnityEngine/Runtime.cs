@@ -95,7 +95,6 @@ namespace UnityEngine
     {
         private Material instance;
 
-        public bool enabled { get; set; } = true;
         public Material sharedMaterial { get; set; }
 
         /// <summary>This renderer's own copy of its material, made on first read.</summary>
@@ -227,7 +226,6 @@ namespace UnityEngine.Events
         private readonly List<UnityAction> listeners = new List<UnityAction>();
 
         public void AddListener(UnityAction call) => listeners.Add(call);
-        public void RemoveListener(UnityAction call) => listeners.Remove(call);
         public void Invoke() => listeners.ToList().ForEach(l => l?.Invoke());
     }
 }
