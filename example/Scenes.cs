@@ -68,7 +68,7 @@ public static class Scenes
             .Set("languageContainer", vrLanguage).Set("language", MainMenuLanguageButton.Language.en);
         VrButton<MainMenuShowCredits>("VRCreditsButton", panel, new Vector3(0.25f, 0, 0), "_credits")
             .Set("creditsCanvas", creditsCanvas).Set("languageContainer", vrLanguage);
-        VrButton<CreditsClose>("VRCreditsClose", panel, new Vector3(0.25f, 0.5f, 0), "_exit").Set("creditsCanvas", creditsCanvas);
+        VrButton<CreditsClose>("VRCreditsClose", panel, new Vector3(0.25f, 0.5f, 0), "_close").Set("creditsCanvas", creditsCanvas);
         VrButton<MainMenuExitGame>("VRExitButton", panel, new Vector3(0.75f, 0, 0), "_exit");
         vrLanguage.SetActive(false);
         select.Set("typeVR", vr).Set("type2d", touch);
@@ -119,16 +119,17 @@ public static class Scenes
         Obj("Equipment", deviations).AddComponent<DeviationInvisible>().Set("deviationSO", equipmentSO);
 
         var power = TruckButton<PowerButton>("PowerButton", truck, new Vector3(-1, 1.5f, 5));
-        power.Set("powerOnSound", Obj("PowerHum", power.gameObject).AddComponent<AudioSource>());
-        var toggleSound = Obj("PowerToggleSound", power.gameObject);
-        toggleSound.AddComponent<AudioSource>();
-        toggleSound.AddComponent<BrakePedalSound>().Set("onClips", new[] { new AudioClip("PowerOn") }).Set("offClips", new[] { new AudioClip("PowerOff") });
+        var hum = Obj("PowerHum", power.gameObject).AddComponent<AudioSource>();
+        hum.clip = new AudioClip("PowerHum");
+        power.Set("powerOnSound", hum);
+        ToggleSound("PowerToggleSound", power.gameObject, "PowerOn", "PowerOff");
         var headlights = Obj("Headlights", truck, new Vector3(0, 1, 7));
         headlights.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Truck/Headlight"));
         headlights.AddComponent<Headlights>().Set("lights", Obj("HeadlightBeams", headlights)).Set("mr", headlights.GetComponent<MeshRenderer>());
         TruckButton<BlinkerButton>("BlinkerButton", truck, new Vector3(0, 1.5f, 5));
         var workLight = Obj("WorkLight", truck, new Vector3(1, 3, 6));
-        TruckButton<ToggleButton>("WorkLightSwitch", truck, new Vector3(1, 1.5f, 5)).Set("obj", new List<GameObject> { workLight });
+        var workLightSwitch = TruckButton<ToggleButton>("WorkLightSwitch", truck, new Vector3(1, 1.5f, 5)).Set("obj", new List<GameObject> { workLight });
+        ToggleSound("WorkLightToggleSound", workLightSwitch.gameObject, "SwitchOn", "SwitchOff");
         TruckButton<Hatch>("Hatch", truck, new Vector3(2, 1, 5)).Set("openAngle", new Vector3(0, 0, 90));
         foreach (string part in new[] { "Cab", "Engine" })
         {
@@ -153,11 +154,16 @@ public static class Scenes
         exit.Set("transformInside", inside.transform).Set("transformOutside", outside.transform).Set("type", TeleportTruck.buttonType.outside)
             .Set("colliders", insideColliders).Set("ambienceType", AmbienceType.outside)
             .Set("teleportFromLocationSound", TeleportLocationSound.insideTruck).Set("teleportToLocationSound", TeleportLocationSound.outsideDirt);
-        var teleportCanvas = Obj("TeleportPanelCanvas", truck, new Vector3(3, 1.5f, 3));
-        var teleportPanel = Obj("TeleportPanel", teleportCanvas);
-        teleportCanvas.AddComponent<TeleportPanel>().Set("canvas", teleportCanvas).Set("panel", teleportPanel);
-        UiButton("EnterTruck", teleportPanel, "_continue", enter.TeleportInside);
-        UiButton("ExitTruck", teleportPanel, "_backToMenu", exit.TeleportOutside);
+        GameObject TeleportSign(string name, Vector3 position)
+        {
+            var canvas = Obj(name + "TeleportCanvas", truck, position);
+            var panel = Obj(name + "TeleportPanel", canvas);
+            canvas.AddComponent<TeleportPanel>().Set("canvas", canvas).Set("panel", panel);
+            return panel;
+        }
+        // The enter sign stands outside by the truck, the exit sign in the cab; each is over 4 m from the other side.
+        UiButton("EnterTruck", TeleportSign("Enter", new Vector3(4, 1.5f, 1.5f)), "_enterTruck", enter.TeleportInside);
+        UiButton("ExitTruck", TeleportSign("Exit", new Vector3(-0.6f, 2.6f, 4.6f)), "_exitTruck", exit.TeleportOutside);
         var miner = Obj("Miner", null, new Vector3(0, 0, 10));
 
         var touch = TouchRig(miner, coolantSO, blinkersSO, equipmentSO);
@@ -187,7 +193,7 @@ public static class Scenes
         var canvas = Ui("Canvas2D", rig);
         canvas.AddComponent<Canvas>();
         var joysticks = Ui("Joysticks", canvas);
-        var crouchButton = UiButton("CrouchButton", joysticks, "_continue", crouch.ToggleCrouch);
+        var crouchButton = UiButton("CrouchButton", joysticks, "_crouch", crouch.ToggleCrouch);
         Place(crouchButton, 1820, 540, 150);
         Joystick Stick(string name, float x, bool left)
         {
@@ -200,9 +206,9 @@ public static class Scenes
         movement.Set("playerCamera", camera).Set("joystickMove", move).Set("joystickLook", look);
 
         var tablet = Tablet2D(canvas, rows);
-        var tabletButton = Place(UiButton("TabletButton", canvas, "_equipment", () => tablet.IsVisible = true), 1820, 980, 150);
+        var tabletButton = Place(UiButton("TabletButton", canvas, "_workCard", () => tablet.IsVisible = true), 1820, 980, 150);
         var menu = Ui("IngameMenu", canvas).AddComponent<IngameMenu2D>();
-        var menuButton = Place(UiButton("MenuButton", canvas, "_restart", () => menu.IsVisible = true), 100, 980, 150);
+        var menuButton = Place(UiButton("MenuButton", canvas, "_menu", () => menu.IsVisible = true), 100, 980, 150);
         var container = Ui("MenuContainer", menu.gameObject);
         UiButton("MenuCloseButton", container, "_continue", () => menu.IsVisible = false);
         UiButton("ReturnButton", container, "_backToMenu", menu.ReturnToMenu);
@@ -233,7 +239,7 @@ public static class Scenes
         go.AddComponent<AudioSource>();
         var tablet = go.AddComponent<Tablet2D>();
         var container = Ui("TabletContainer", go);
-        UiButton("TabletCloseButton", container, "_continue", () => tablet.IsVisible = false);
+        UiButton("TabletCloseButton", container, "_close", () => tablet.IsVisible = false);
         var workCard = Ui("WorkCard", container);
         var objects = new List<TabletObject>();
         foreach (DeviationSO so in rows)
@@ -242,7 +248,7 @@ public static class Scenes
             var option = row.gameObject.AddComponent<TabletOption2D>();
             UiButton(so.name + "OkButton", row.gameObject, "_correct", option.SetOk);
             UiButton(so.name + "NotOkButton", row.gameObject, "_incorrect", option.SetNotOk);
-            UiButton(so.name + "InfoButton", row.gameObject, "_continue", () => tablet.ShowSummaryPanel(row));
+            UiButton(so.name + "InfoButton", row.gameObject, "_details", () => tablet.ShowSummaryPanel(row));
             objects.Add(row);
         }
         var donePanel = Ui("DonePanel", workCard);
@@ -251,7 +257,7 @@ public static class Scenes
         var dialogue = Dialogue(container, false);
         var answer = AnswerPanel(container);
         answer.gameObject.AddComponent<Tablet2DHideAnswer>();
-        UiButton("AnswerCloseButton", answer.gameObject, "_continue", answer.GetComponent<Tablet2DHideAnswer>().HideObject);
+        UiButton("AnswerCloseButton", answer.gameObject, "_close", answer.GetComponent<Tablet2DHideAnswer>().HideObject);
         tablet.Set("uiContainer", container.transform)
             .Set("doneButton", UiButton("DoneButton", donePanel, "_done"))
             .Set("continueButton", UiButton("NextButton", backPanel, "_next"));
@@ -283,7 +289,7 @@ public static class Scenes
         VrButton<TabletContinue>("VRNextButton", backPanel, new Vector3(0, -0.2f, 0), "_next").Set("dialogueCanvas", dialogue).Set("tabletCanvas", workCard);
         var answer = AnswerPanel(model);
         answer.transform.localPosition = new Vector3(0.5f, 0, 0);
-        VrButton<TabletClosePanel>("VRAnswerCloseButton", answer.gameObject, Vector3.zero, "_continue").Set("panel", answer.gameObject);
+        VrButton<TabletClosePanel>("VRAnswerCloseButton", answer.gameObject, Vector3.zero, "_close").Set("panel", answer.gameObject);
         tablet.Set("tabletModel", model);
         SetTablet(tablet, workCard, dialogue, objects, donePanel, backPanel, answer);
     }
@@ -375,15 +381,15 @@ public static class Scenes
         container.AddComponent<AudioSource>();
         menu.AddComponent<IngameVR>().Set("menuContainer", container).Set("hmd", Host.Find("Head"));
         VrButton<IngameVR_Close>("VRMenuClose", container, new Vector3(-0.75f, 0, 0), "_continue");
-        VrButton<IngameVR_Flip>("VRFlipHands", container, new Vector3(-0.45f, 0, 0), "_continue");
+        VrButton<IngameVR_Flip>("VRFlipHands", container, new Vector3(-0.45f, 0, 0), "_switchHands");
         VrButton<IngameVR_Menu>("VRMainMenu", container, new Vector3(-0.15f, 0, 0), "_backToMenu");
         VrButton<IngameVR_Restart>("VRRestart", container, new Vector3(0.15f, 0, 0), "_restart");
         var names = VrButton<InGameVR_NamePanels>("VRNamePanels", container, new Vector3(0.45f, 0, 0), "_showNamePanels");
         names.Set("buttonText", Host.Get<Text>("VRNamePanelsLabel"));
-        VrButton<ChangeMovementType>("VRMovementType", container, new Vector3(0.75f, 0, 0), "_continue");
+        VrButton<ChangeMovementType>("VRMovementType", container, new Vector3(0.75f, 0, 0), "_movementType");
 
         var info = Obj("GameInfoCanvas", type, new Vector3(0, 1.5f, 1.5f));
-        Label("GameInfoText", info, "_equipment");
+        Label("GameInfoText", info, "_gameInfo");
         var next = Obj("ContinueCanvas", type, new Vector3(0, 1.5f, 1.5f));
         VrButton<GameInfoVR_Close>("VRGameInfoClose", info, new Vector3(0, -0.3f, 0), "_continue").Set("gameInfoCanvas", info).Set("continueCanvas", next);
         VrButton<FinishInspectVR>("VRFinishInspect", next, new Vector3(0, -0.3f, 0), "_continue");
@@ -414,10 +420,17 @@ public static class Scenes
         return so;
     }
 
+    private static void ToggleSound(string name, GameObject parent, string on, string off)
+    {
+        var go = Obj(name, parent);
+        go.AddComponent<AudioSource>();
+        go.AddComponent<BrakePedalSound>().Set("onClips", new[] { new AudioClip(on) }).Set("offClips", new[] { new AudioClip(off) });
+    }
+
     private static T TruckButton<T>(string name, GameObject parent, Vector3 position) where T : Button3D
     {
         var go = Obj(name, parent, position);
-        go.AddComponent<AudioSource>();
+        go.AddComponent<AudioSource>().clip = new AudioClip("ButtonPress");
         Collider(go);
         return go.AddComponent<T>();
     }

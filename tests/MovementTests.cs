@@ -147,16 +147,20 @@ public class MovementTests : SceneTest
     }
 
     [Fact]
-    public void TeleportPanelHidesBeyondItsDistanceExceptDuringCheck()
+    public void TeleportSignsShowOnlyNearTheirSideExceptDuringCheck()
     {
         Load("HaulTruck");
-        var panel = Find("TeleportPanel");
-        Host.Step(3);
-        Assert.True(panel.activeSelf);
-        Click("ContinueButton");
-        Assert.False(panel.activeSelf);
-        Drag(250, 0, 100, 30);
-        Assert.True(panel.activeSelf);
+        GameObject enter = Find("EnterTeleportPanel"), exit = Find("ExitTeleportPanel");
+        (bool, bool) Shown(string button = null)
+        {
+            if (button != null) Click(button);
+            Host.Step(3);
+            return (enter.activeSelf, exit.activeSelf);
+        }
+        Assert.Equal((true, true), Shown());
+        Assert.Equal((false, false), Shown("ContinueButton"));
+        Assert.Equal((false, true), Shown("EnterTruck"));
+        Assert.Equal((true, false), Shown("ExitTruck"));
     }
 
     [Fact]

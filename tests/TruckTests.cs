@@ -74,6 +74,7 @@ public class TruckTests : SceneTest
         Load("HaulTruck", vr);
         bool After(string button) { Use(button, vr); return Find("WorkLight").activeSelf; }
         Assert.Equal((false, true, false, true, false), (After("WorkLightSwitch"), After("PowerButton"), After("WorkLightSwitch"), After("WorkLightSwitch"), After("PowerButton")));
+        Assert.Equal("SwitchOn", Get<AudioSource>("WorkLightToggleSound").clip.name);
     }
 
     // Seed 9: warm engine, seed 13: cold one; both pick the coolant deviation.
