@@ -116,7 +116,6 @@ public static class Scenes
             .Set("audioLeft", blinkers.AddComponent<AudioSource>()).Set("audioRight", blinkers.AddComponent<AudioSource>())
             .Set("blinkerClipA", new AudioClip("BlinkerTick")).Set("blinkerClipB", new AudioClip("BlinkerTock"));
         blinkers.AddComponent<DeviationInvisible>().Set("deviationSO", blinkersSO);
-        Obj("Equipment", deviations).AddComponent<DeviationInvisible>().Set("deviationSO", equipmentSO);
 
         var power = TruckButton<PowerButton>("PowerButton", truck, new Vector3(-1, 1.5f, 5));
         var hum = Obj("PowerHum", power.gameObject).AddComponent<AudioSource>();
@@ -219,7 +218,7 @@ public static class Scenes
         Obj("UICheck", rig).AddComponent<UICheck>().Set("uiRects", new List<RectTransform>
         {
             (RectTransform)move.transform, (RectTransform)look.transform, (RectTransform)crouchButton.transform,
-            (RectTransform)tabletButton.transform, (RectTransform)menuButton.transform,
+            (RectTransform)tabletButton.transform, (RectTransform)menuButton.transform, (RectTransform)Host.Find("TabletContainer").transform,
         });
 
         var inspect = Obj("InspectView", rig, miner.transform.position);
@@ -235,22 +234,15 @@ public static class Scenes
 
     private static Tablet2D Tablet2D(GameObject canvas, DeviationSO[] rows)
     {
-        var go = Ui("Tablet2D", canvas);
+        var go = Place(Ui("Tablet2D", canvas), 960, 540, 1000);
         go.AddComponent<AudioSource>();
         var tablet = go.AddComponent<Tablet2D>();
-        var container = Ui("TabletContainer", go);
+        var container = Place(Ui("TabletContainer", go), 960, 540, 1000);
         UiButton("TabletCloseButton", container, "_close", () => tablet.IsVisible = false);
         var workCard = Ui("WorkCard", container);
         var objects = new List<TabletObject>();
         foreach (DeviationSO so in rows)
-        {
-            var row = Row(workCard, so);
-            var option = row.gameObject.AddComponent<TabletOption2D>();
-            UiButton(so.name + "OkButton", row.gameObject, "_correct", option.SetOk);
-            UiButton(so.name + "NotOkButton", row.gameObject, "_incorrect", option.SetNotOk);
-            UiButton(so.name + "InfoButton", row.gameObject, "_details", () => tablet.ShowSummaryPanel(row));
-            objects.Add(row);
-        }
+            objects.Add(Row(workCard, so, false, row => UiButton(so.name + "InfoButton", row.gameObject, "_details", () => tablet.ShowSummaryPanel(row))));
         var donePanel = Ui("DonePanel", workCard);
         var backPanel = Ui("BackToMenuPanel", workCard);
         backPanel.SetActive(false);
@@ -267,18 +259,16 @@ public static class Scenes
 
     private static void VRTablet(params DeviationSO[] rows)
     {
-        var hand = Host.Find("ControllerL");
-        var tablet = hand.AddComponent<TabletVR>();
-        var model = Obj("TabletModel", hand, new Vector3(0, 0.2f, 0.2f));
+        var go = Obj("TabletVR", Host.Find("Rig"));
+        var tablet = go.AddComponent<TabletVR>();
+        var model = Obj("TabletModel", go, new Vector3(0, 0.2f, 0.2f));
         model.AddComponent<AudioSource>();
         var workCard = Obj("VRWorkCard", model);
         var objects = new List<TabletObject>();
         for (int i = 0; i < rows.Length; i++)
         {
-            var row = Row(workCard, rows[i], "VR");
+            var row = Row(workCard, rows[i], true, r => VrButton<TabletAnswer>("VR" + r.DeviationSO.name + "InfoButton", r.gameObject, new Vector3(-0.45f, 0, 0), "_details").Set("tabletObject", r));
             row.transform.localPosition = new Vector3(0, 0.3f - 0.15f * i, 0);
-            Collider(row.gameObject);
-            row.gameObject.AddComponent<TabletAnswer>().Set("tabletObject", row);
             objects.Add(row);
         }
         var donePanel = Obj("VRDonePanel", workCard);
@@ -301,16 +291,30 @@ public static class Scenes
             .Set("verticalScrollBar", Ui("Scrollbar", tablet.gameObject).AddComponent<Scrollbar>()).Set("summaryPanel", answer);
     }
 
-    private static TabletObject Row(GameObject workCard, DeviationSO so, string prefix = "")
+    /// <summary>A work card row with its ok and not-ok buttons (in VR with colliders, pressed through VRPointer) and its details button, hidden until checked.</summary>
+    private static TabletObject Row(GameObject workCard, DeviationSO so, bool vr, Func<TabletObject, Component> details)
     {
-        string name = prefix + so.name;
+        string name = (vr ? "VR" : "") + so.name;
         var row = Ui(name + "Row", workCard);
         Label(name + "Label", row, "_" + char.ToLower(so.name[0]) + so.name.Substring(1));
         var right = Obj(name + "RightMark", row);
         var wrong = Obj(name + "WrongMark", row);
         right.SetActive(false);
         wrong.SetActive(false);
-        return row.AddComponent<TabletObject>().Set("deviationSO", so).Set("rightMark", right).Set("wrongMark", wrong);
+        var option = row.AddComponent<TabletOption2D>();
+        var ok = UiButton(name + "OkButton", row, "_correct", option.SetOk);
+        var notOk = UiButton(name + "NotOkButton", row, "_incorrect", option.SetNotOk);
+        if (vr)
+        {
+            ok.transform.localPosition = new Vector3(0.15f, 0, 0);
+            notOk.transform.localPosition = new Vector3(0.45f, 0, 0);
+            Collider(ok.gameObject);
+            Collider(notOk.gameObject);
+        }
+        var tabletObject = row.AddComponent<TabletObject>().Set("deviationSO", so).Set("rightMark", right).Set("wrongMark", wrong);
+        var button = details(tabletObject).gameObject;
+        button.SetActive(false);
+        return tabletObject.Set("detailsButton", button);
     }
 
     private static AnswerDetailPanel AnswerPanel(GameObject parent)
@@ -392,7 +396,7 @@ public static class Scenes
         Label("GameInfoText", info, "_gameInfo");
         var next = Obj("ContinueCanvas", type, new Vector3(0, 1.5f, 1.5f));
         VrButton<GameInfoVR_Close>("VRGameInfoClose", info, new Vector3(0, -0.3f, 0), "_continue").Set("gameInfoCanvas", info).Set("continueCanvas", next);
-        VrButton<FinishInspectVR>("VRFinishInspect", next, new Vector3(0, -0.3f, 0), "_continue");
+        VrButton<FinishInspectVR>("VRFinishInspect", next, new Vector3(0, -0.3f, 0), "_continue").Set("continueCanvas", next);
         next.SetActive(false);
     }
 

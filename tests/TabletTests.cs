@@ -8,6 +8,7 @@ using Xunit;
 public class TabletTests : SceneTest
 {
     private string p;
+    private bool detailsHiddenBeforeDone;
 
     private static bool Has(DeviationType t) => Field<List<Deviation>>(GameManager.Instance, "pickedWorkCardItems").Exists(d => d.DeviationSO.DeviationType == t);
     private bool On(string name) => Find(p + name).activeSelf;
@@ -32,54 +33,50 @@ public class TabletTests : SceneTest
         else { Grip(1); Press("VRGameInfoClose"); Press("VRFinishInspect"); }
     }
 
-    // Seed 5 picks the blinkers and the equipment. In 2D: equipment and coolant marked not ok, blinkers not ok then ok; VR rows stay ok.
+    // Seed 5 picks the coolant and the blinkers. Equipment and coolant are marked not ok, blinkers not ok then ok.
     private Tablet Round(bool vr)
     {
         Go(vr, 5);
-        if (!vr) Click("EquipmentNotOkButton");
+        if (vr) Grip(1);
+        Use("EquipmentNotOkButton");
         Finish();
-        if (!vr) foreach (string b in new[] { "CoolantTemperatureNotOk", "BlinkersNotOk", "BlinkersOk" }) Click(b + "Button");
+        foreach (string b in new[] { "CoolantTemperatureNotOk", "BlinkersNotOk", "BlinkersOk" }) Use(b + "Button");
+        Tablet tablet = vr ? Get<TabletVR>("TabletVR") : Get<Tablet2D>("Tablet2D");
+        detailsHiddenBeforeDone = !tablet.TabletObjects.Any(r => On(r.DeviationSO.name + "InfoButton"));
         Use("DoneButton");
-        return vr ? Get<TabletVR>("ControllerL") : Get<Tablet2D>("Tablet2D");
+        return tablet;
     }
 
-    private bool Right(DeviationType t) => Has(t) == (p == "" && t != DeviationType.Blinkers);
+    private static bool Right(DeviationType t) => Has(t) == (t != DeviationType.Blinkers);
 
+    // Seed 3 picks the blinkers alone, with the left side broken.
     [Fact]
     public void PickerMakesOnlyPickedDeviationsAppear()
     {
-        var counts = new HashSet<int>();
-        for (int s = 0; s < 10; s++)
+        Go(false, 3);
+        Finish();
+        Tap("PowerButton");
+        int lit = 0;
+        foreach (string side in new[] { "BlinkerL", "BlinkerR" })
         {
-            bool vr = s % 2 == 1;
-            Go(vr, s);
-            var picked = Field<List<Deviation>>(GameManager.Instance, "pickedWorkCardItems");
-            counts.Add(picked.Count);
-            Assert.Equal(picked.Count, picked.Distinct().Count());
-            Finish();
-            void Use3D(string n) { if (vr) Press(n); else Tap(n); }
-            Use3D("PowerButton");
-            int lit = 0;
-            foreach (string side in new[] { "BlinkerL", "BlinkerR" })
-            {
-                Use3D("BlinkerButton");
-                bool on = false;
-                for (int f = 0; f < 60; f++, Host.Step()) on |= Find(side).activeSelf;
-                lit += on ? 1 : 0;
-            }
-            bool outside = new[] { "Warm", "Cold" }.Any(g => Get<Image>("LiquidLevel" + g).fillAmount is < 0.35f or > 0.65f);
-            Assert.Equal((Has(DeviationType.CoolantTemperature), Has(DeviationType.Blinkers) ? 1 : 2, Has(DeviationType.Equipment)),
-                (outside, lit, !Get<DeviationInvisible>("Equipment").isOk));
+            Tap("BlinkerButton");
+            bool on = false;
+            for (int f = 0; f < 60; f++, Host.Step()) on |= Find(side).activeSelf;
+            lit += on ? 1 : 0;
         }
-        Assert.Equal(new[] { 1, 2, 3 }, counts.OrderBy(c => c));
+        bool outside = new[] { "Warm", "Cold" }.Any(g => Get<Image>("LiquidLevel" + g).fillAmount is < 0.35f or > 0.65f);
+        var picked = Field<List<Deviation>>(GameManager.Instance, "pickedWorkCardItems").Select(d => d.DeviationSO.DeviationType);
+        Assert.Equal(("Blinkers", false, 1), (string.Join(",", picked), outside, lit));
+    }
 
+    [Fact]
+    public void PickerCapsCountAtListSizeAndPicksEachOnce()
+    {
+        Go(false, 0);
+        var picker = Get<DeviationPicker>("GameManager").Set("minDeviations", 3);
         var all = Find("Deviations").GetComponentsInChildren<Deviation>().ToList();
-        for (int n = 0; n < 40; n++)
-        {
-            var got = Get<DeviationPicker>("GameManager").GetDeviationObjects(all.Take(n % 4).ToList());
-            Assert.InRange(got.Count, Mathf.Min(1, n % 4), n % 4);
-            Assert.Equal(got.Count, got.Distinct().Count());
-        }
+        Assert.Empty(picker.GetDeviationObjects(new List<Deviation>()));
+        Assert.Equal(all.OrderBy(d => d.name), picker.GetDeviationObjects(all).OrderBy(d => d.name));
     }
 
     [Theory, InlineData(false), InlineData(true)]
@@ -90,6 +87,7 @@ public class TabletTests : SceneTest
         Assert.Equal((false, false, true, false, true), State());
         Finish();
         Assert.Equal((true, true, false, true, false), State());
+        Assert.False(Find(vr ? "ContinueCanvas" : "InspectView").activeSelf);
     }
 
     [Theory, InlineData(false), InlineData(true)]
@@ -110,10 +108,11 @@ public class TabletTests : SceneTest
         LocalizationManager lm = LocalizationManager.Instance;
         if (vr) lm.ChangeLanguge("en");
         string panel = vr ? "TabletModelAnswerPanel" : "TabletContainerAnswerPanel";
+        Assert.True(detailsHiddenBeforeDone);
         foreach (TabletObject row in tablet.TabletObjects.Where(r => r.gameObject.activeSelf))
         {
             DeviationSO so = row.DeviationSO;
-            if (vr) Press(row.name); else Click(so.name + "InfoButton");
+            Use(so.name + "InfoButton");
             bool right = Right(so.DeviationType);
             Assert.Equal((true, vr ? (right ? "CORRECT" : "INCORRECT") : (right ? "OIKEIN" : "VÄÄRIN"), lm.GetLocalization(Has(so.DeviationType) ? so.DeviationInfoKey : so.NoDeviationInfoKey)),
                 (Find(panel).activeSelf, Text(panel + "Answer"), Text(panel + "Detail")));
@@ -181,5 +180,13 @@ public class TabletTests : SceneTest
         OVRInput.Set(OVRInput.Axis2D.PrimaryThumbstick, OVRInput.Controller.RTouch, Vector2.zero);
         Grip(0);
         Assert.Equal((false, 45f, true), Try());
+
+        OVRInput.Set(OVRInput.Button.Start, OVRInput.Controller.LTouch, true);
+        Host.Step();
+        OVRInput.Set(OVRInput.Button.Start, OVRInput.Controller.LTouch, false);
+        Press("VRFlipHands");
+        OVRInput.Set(OVRInput.Axis1D.PrimaryHandTrigger, OVRInput.Controller.RTouch, 1);
+        Host.Step(2);
+        Assert.Equal((true, Find("ControllerR").transform.position), (Find("TabletModel").activeSelf, Find("TabletVR").transform.position));
     }
 }

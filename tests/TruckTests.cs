@@ -46,8 +46,8 @@ public class TruckTests : SceneTest
         Assert.Equal((false, 0), Lit());
     }
 
-    // Seed 3 breaks the left blinker, seed 7 the right one.
-    [Theory, InlineData(3, false, "", "|BlinkerTock |R |RBlinkerTick"), InlineData(7, true, "BlinkerTock| LBlinkerTick| L|", "")]
+    // Seed 3 breaks the left blinker, seed 8 the right one.
+    [Theory, InlineData(3, false, "", "|BlinkerTock |R |RBlinkerTick"), InlineData(8, true, "BlinkerTock| LBlinkerTick| L|", "")]
     public void BlinkersCycleAndBrokenSideStaysDark(int seed, bool vr, string left, string right)
     {
         UnityEngine.Random.InitState(seed);
@@ -124,6 +124,11 @@ public class TruckTests : SceneTest
         bool shown = Power;
         player.position = new Vector3(0, 0, -97);
         Tap("PowerButton");
-        Assert.Equal((false, true, true, true), (moved, hidden, shown, Power));
+        bool far = Power;
+        player.position = Vector3.zero;
+        Click("TabletButton");
+        Host.Step(40);
+        Tap("PowerButton");
+        Assert.Equal((false, true, true, true, true), (moved, hidden, shown, far, Power));
     }
 }

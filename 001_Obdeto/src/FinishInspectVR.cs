@@ -9,10 +9,13 @@ public class FinishInspectVR : VRButton
 {
     public static UnityAction ContinueButtonClicked;
 
+    [SerializeField] private GameObject continueCanvas;
+
     public override void Select()
     {
         UISoundManager.instance.PlayButtonClickSound();
         GameManager.Instance.EquipmentCheck = false;
+        continueCanvas.SetActive(false);
         ContinueButtonClicked?.Invoke();
     }
 }

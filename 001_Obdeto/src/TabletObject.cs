@@ -8,6 +8,7 @@ public class TabletObject : MonoBehaviour
     [SerializeField] private DeviationSO deviationSO;
     [SerializeField] private GameObject rightMark;
     [SerializeField] private GameObject wrongMark;
+    [SerializeField] private GameObject detailsButton;
     private bool isOk = true;
     private Answer answer;
     private string detailedInfo;
@@ -21,5 +22,7 @@ public class TabletObject : MonoBehaviour
     {
         rightMark.SetActive(answer == Answer.Right);
         wrongMark.SetActive(answer == Answer.Wrong);
+        // Hidden until now: the details exist only once the row is checked.
+        detailsButton.SetActive(true);
     }
 }

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Tablet held in the secondary hand; its model shows only while the grip is held.
+/// Tablet held in the secondary hand, so it changes hands with the controllers; its model shows
+/// only while the grip is held.
 /// </summary>
 public class TabletVR : Tablet
 {
@@ -12,6 +13,8 @@ public class TabletVR : Tablet
 
     private void Update()
     {
+        transform.position = VRControls.instance.PosSecondary;
+        transform.rotation = VRControls.instance.RotSecondary;
         isActive = VRControls.instance.GripSecondary > 0.5f;
         tabletModel.SetActive(isActive);
     }

@@ -1,7 +1,9 @@
 using UnityEngine;
+using UnityEngine.UI;
 
 /// <summary>
-/// Selects the VRButton the primary controller points at, once on each trigger press.
+/// Selects the VRButton the primary controller points at, or presses the world-space UI button
+/// there, once on each trigger press.
 /// </summary>
 public class VRPointer : MonoBehaviour
 {
@@ -20,6 +22,14 @@ public class VRPointer : MonoBehaviour
                 if (button != null)
                 {
                     button.Select();
+                }
+                else
+                {
+                    Button uiButton = hit.transform.GetComponent<Button>();
+                    if (uiButton != null)
+                    {
+                        uiButton.onClick.Invoke();
+                    }
                 }
             }
         }
