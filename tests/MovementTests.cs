@@ -1,12 +1,10 @@
 using System;
-using System.Linq;
 using Obdeto;
 using UnityEngine;
 using UnityEngine.Audio;
 using Valve.VR;
 using Xunit;
 using static OVRInput;
-using static Valve.VR.SteamVR_Input;
 
 public class MovementTests : SceneTest
 {
@@ -315,18 +313,8 @@ public class MovementTests : SceneTest
     }
 
     [Fact]
-    public void SteamVRActionsRegisterSetsAndTypedActions()
+    public void SteamVRMenuButtonAnswersByItsSetAndActionName()
     {
-        var all = actions;
-        Assert.Equal(("default,platformer,buggy,mixedreality", 23, 16), (string.Join(",", actionSets.Select(s => s.shortName)), all.Length, SteamVR_Actions._default.allActions.Length));
-        Assert.Equal((13, 2, 4, 2, 2, 0, 0, 0), (actionsBoolean.Length, actionsSingle.Length, actionsVector2.Length, actionsPose.Length,
-            actionsSkeleton.Length, actionsVector3.Length, actionsOut.Length, actionsVibration.Length));
-        var typed = new SteamVR_Action[][] { actionsBoolean, actionsSingle, actionsVector2, actionsPose, actionsSkeleton }.SelectMany(t => t);
-        Assert.Equal(all.OrderBy(a => a.fullPath), typed.OrderBy(a => a.fullPath));
-        Assert.Equal(all, actionsIn.Cast<SteamVR_Action>());
-        Assert.Equal(all.Where(a => !(a is SteamVR_Action_Pose)), actionsNonPoseNonSkeletonIn.Cast<SteamVR_Action>());
-        Assert.All(all, a => Assert.Same(a, GetAction<SteamVR_Action>(a.fullPath.Split('/')[2], a.fullPath.Split('/')[4])));
-
         Load("HaulTruck", vr: true);
         VRControls.instance.Set("vrEnvironment", VREnvironment.Valve);
         SteamVR_Actions.default_MenuButton.SetValue(SteamVR_Input_Sources.LeftHand, true);

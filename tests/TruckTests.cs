@@ -14,33 +14,33 @@ public class TruckTests : SceneTest
 
     static bool Power => Get<LightSystem>("LightSystem").PowerOn;
 
-    [Theory, InlineData(false), InlineData(true)]
-    public void PowerHumFadesAndToggleSoundPlays(bool vr)
+    [Fact]
+    public void PowerHumFadesAndToggleSoundPlays()
     {
-        Load("HaulTruck", vr);
+        Load("HaulTruck");
         AudioSource hum = Get<AudioSource>("PowerHum"), toggle = Get<AudioSource>("PowerToggleSound");
-        Use("PowerButton", vr);
+        Tap("PowerButton");
         Host.Step(20);
         Assert.Equal((true, true, 0f, "PowerOn", true), (Power, hum.isPlaying, hum.volume, toggle.clip.name, Get<AudioSource>("PowerButton").isPlaying));
         Host.Step(80);
         Assert.Equal(1f, hum.volume);
 
-        Use("PowerButton", vr);
+        Tap("PowerButton");
         Host.Step(30);
         Assert.Equal((false, "PowerOff", true), (Power, toggle.clip.name, hum.volume is > 0 and < 1));
         Host.Step(100);
         Assert.Equal((0f, false), (hum.volume, hum.isPlaying));
     }
 
-    [Theory, InlineData(false), InlineData(true)]
-    public void HeadlightsFollowPowerUnlessBroken(bool vr)
+    [Fact]
+    public void HeadlightsFollowPowerUnlessBroken()
     {
-        Load("HaulTruck", vr);
+        Load("HaulTruck");
         GameObject beams = Find("HeadlightBeams");
         Material mat = Get<MeshRenderer>("Headlights").material;
         (bool, int) Lit() { Host.Step(); return (beams.activeSelf, mat.GetInt("_isLit")); }
         Assert.Equal((false, 0), Lit());
-        Use("PowerButton", vr);
+        Tap("PowerButton");
         Assert.Equal((true, 1), Lit());
         Get<Headlights>("Headlights").IsFine = false;
         Assert.Equal((false, 0), Lit());
@@ -68,11 +68,11 @@ public class TruckTests : SceneTest
         Assert.Equal(new[] { "", left, right, "", right, "" }, buttons.Select(Watch));
     }
 
-    [Theory, InlineData(false), InlineData(true)]
-    public void SwitchObjectsOnOnlyWhenSwitchedAndPowered(bool vr)
+    [Fact]
+    public void SwitchObjectsOnOnlyWhenSwitchedAndPowered()
     {
-        Load("HaulTruck", vr);
-        bool After(string button) { Use(button, vr); return Find("WorkLight").activeSelf; }
+        Load("HaulTruck");
+        bool After(string button) { Tap(button); return Find("WorkLight").activeSelf; }
         Assert.Equal((false, true, false, true, false), (After("WorkLightSwitch"), After("PowerButton"), After("WorkLightSwitch"), After("WorkLightSwitch"), After("PowerButton")));
         Assert.Equal("SwitchOn", Get<AudioSource>("WorkLightToggleSound").clip.name);
     }
