@@ -242,7 +242,7 @@ public static class Scenes
         var workCard = Ui("WorkCard", container);
         var objects = new List<TabletObject>();
         foreach (DeviationSO so in rows)
-            objects.Add(Row(workCard, so, false, row => UiButton(so.name + "InfoButton", row.gameObject, "_details", () => tablet.ShowSummaryPanel(row))));
+            objects.Add(Row(workCard, so, false, (row, name) => UiButton(name, row.gameObject, "_details", () => tablet.ShowSummaryPanel(row))));
         var donePanel = Ui("DonePanel", workCard);
         var backPanel = Ui("BackToMenuPanel", workCard);
         backPanel.SetActive(false);
@@ -267,7 +267,7 @@ public static class Scenes
         var objects = new List<TabletObject>();
         for (int i = 0; i < rows.Length; i++)
         {
-            var row = Row(workCard, rows[i], true, r => VrButton<TabletAnswer>("VR" + r.DeviationSO.name + "InfoButton", r.gameObject, new Vector3(-0.45f, 0, 0), "_details").Set("tabletObject", r));
+            var row = Row(workCard, rows[i], true, (r, name) => VrButton<TabletAnswer>(name, r.gameObject, new Vector3(-0.45f, 0, 0), "_details").Set("tabletObject", r));
             row.transform.localPosition = new Vector3(0, 0.3f - 0.15f * i, 0);
             objects.Add(row);
         }
@@ -292,7 +292,7 @@ public static class Scenes
     }
 
     /// <summary>A work card row with its ok and not-ok buttons (in VR with colliders, pressed through VRPointer) and its details button, hidden until checked.</summary>
-    private static TabletObject Row(GameObject workCard, DeviationSO so, bool vr, Func<TabletObject, Component> details)
+    private static TabletObject Row(GameObject workCard, DeviationSO so, bool vr, Func<TabletObject, string, Component> details)
     {
         string name = (vr ? "VR" : "") + so.name;
         var row = Ui(name + "Row", workCard);
@@ -312,7 +312,7 @@ public static class Scenes
             Collider(notOk.gameObject);
         }
         var tabletObject = row.AddComponent<TabletObject>().Set("deviationSO", so).Set("rightMark", right).Set("wrongMark", wrong);
-        var button = details(tabletObject).gameObject;
+        var button = details(tabletObject, name + "InfoButton").gameObject;
         button.SetActive(false);
         return tabletObject.Set("detailsButton", button);
     }
