@@ -126,6 +126,7 @@ public class MenuTests : SceneTest
         MenuButton();
         Assert.Equal((true, true), (closed, box.activeSelf));
         Assert.Equal(new Vector3(2, 1.5f, 0), Find("IngameVR").transform.position);
+        Assert.Equal(90, Find("IngameVR").transform.eulerAngles.y, 1);
 
         Press("VRFlipHands");
         bool flipped = VRControls.instance.ControllersFlipped;

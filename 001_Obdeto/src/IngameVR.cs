@@ -40,8 +40,9 @@ public class IngameVR : MonoBehaviour
         // Flattening the forward vector keeps the menu 2 metres away horizontally even when the
         // player looks up or down.
         forwards.y = 0;
-        Quaternion lookRot = Quaternion.LookRotation(transform.position - hmd.transform.position, Vector3.up);
-        // Zeroing x and z of the quaternion removes pitch and roll but leaves it unnormalised.
+        // The menu faces along the flattened forward vector, the way it is placed from the headset.
+        Quaternion lookRot = Quaternion.LookRotation(forwards, Vector3.up);
+        // Zeroing x and z of the quaternion removes any pitch and roll.
         lookRot.x = lookRot.z = 0;
 
         Vector3 newPos = hmd.transform.position + forwards.normalized * 2.0f;
