@@ -75,6 +75,35 @@ public class MovementTests : SceneTest
     }
 
     [Fact]
+    public void JoystickFollowsItsOwnFingerLetsGoOfOneLiftedWhileLockedAndKeepsTheFall()
+    {
+        Touch2D();
+        var move = Get<Joystick>("JoystickLeft");
+        var body = Get<Rigidbody>("Player");
+        Touch T(int id, float x, float y, TouchPhase p) => new Touch { fingerId = id, position = V(x, y), phase = p };
+        Input.SetTouches(T(0, 960, 1060, TouchPhase.Began), T(1, 250, 250, TouchPhase.Began), T(2, 1670, 250, TouchPhase.Began));
+        Host.Step();
+        Input.SetTouches(T(0, 960, 1060, TouchPhase.Ended), T(1, 250, 350, TouchPhase.Moved), T(2, 1670, 250, TouchPhase.Stationary));
+        Host.Step();
+        body.velocity = new Vector3(0, -1, 0);
+        Input.SetTouches(T(1, 250, 350, TouchPhase.Moved), T(2, 1670, 250, TouchPhase.Stationary));
+        Host.Step(3);
+        Assert.Equal((V(0, 1), -1f), (move.JoystickInput, body.velocity.y));
+
+        Click("TabletButton");
+        Input.SetTouches(T(1, 250, 350, TouchPhase.Ended), T(2, 1670, 250, TouchPhase.Ended));
+        Host.Step();
+        Input.SetTouches();
+        Host.Step();
+        Click("TabletCloseButton");
+        Input.SetTouches(T(1, 960, 1060, TouchPhase.Began));
+        Host.Step();
+        Input.SetTouches(T(1, 1000, 1060, TouchPhase.Moved));
+        Host.Step(2);
+        Assert.Equal(Vector2.zero, move.JoystickInput);
+    }
+
+    [Fact]
     public void CrouchTogglesHeightsAndInsideHeight()
     {
         Touch2D();
@@ -195,6 +224,9 @@ public class MovementTests : SceneTest
         SteamVR_Actions.default_GrabGrip.SetValue(SteamVR_Input_Sources.RightHand, true);
         SteamVR_Actions.default_MenuButton.SetValue(SteamVR_Input_Sources.RightHand, true);
         Assert.Equal((V(0.5f, 0.6f), Vector2.zero, 0.4f, 0.3f, 1f, true), Read());
+        SteamVR_Actions.default_GrabGrip.SetValue(SteamVR_Input_Sources.RightHand, false);
+        SteamVR_Actions.default_GrabGrip.SetValue(SteamVR_Input_Sources.LeftHand, true);
+        Assert.Equal(0f, Read().Item5);
     }
 
     [Fact]
@@ -239,6 +271,9 @@ public class MovementTests : SceneTest
         Press("VRMovementType");
         Stick(L, 0, 1, 60);
         Near(new Vector3(0, 0, 1), rig.position, 0.05f);
+        Find("Head").transform.rotation = Quaternion.Euler(60, 90, 0);
+        Stick(L, 0, 1, 60);
+        Near(new Vector3(1, 0, 1), rig.position, 0.05f);
         Stick(L, 0, 0);
         Press("VRMovementType");
         var at = rig.position;

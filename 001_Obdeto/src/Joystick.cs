@@ -115,11 +115,23 @@ public class Joystick : MonoBehaviour
     /// </summary>
     private void JoystickUpdate()
     {
-        if (fingerId == -1 || Input.touchCount == 0)
+        if (fingerId == -1)
             return;
 
-        //Safety check to prevent index out of range error
-        Touch touch = Input.GetTouch((fingerId >= Input.touchCount && fingerId != 0) ? Input.touchCount - 1 : fingerId);
+        // The owning finger is found by its ID, as touch indices shift when an earlier finger lifts;
+        // a finger that is gone, lifted while the joystick could not move, is let go.
+        int index = -1;
+        for (int i = 0; i < Input.touchCount; i++)
+        {
+            if (Input.GetTouch(i).fingerId == fingerId)
+                index = i;
+        }
+        if (index == -1)
+        {
+            fingerId = -1;
+            return;
+        }
+        Touch touch = Input.GetTouch(index);
 
         RectTransformUtility.ScreenPointToLocalPointInRectangle(container, touch.position, null, out Vector2 pos);
         input = pos / 100;

@@ -83,10 +83,10 @@ public class JoystickMovement : MonoBehaviour {
     private void MovePlayer()
     {
         // Joystick input is scaled by 2 here and again when the velocity is set, so the speed
-        // reaches 4 at full input. The vertical speed is kept so gravity still applies.
+        // reaches 4 at full input. The vertical speed is kept unscaled so gravity still applies.
         Vector3 moveVel = (joystickMove.JoystickInput.x * transform.right + joystickMove.JoystickInput.y * transform.forward) * 2;
         moveVel.y = rb.velocity.y;
-        rb.velocity = moveVel * 2;
+        rb.velocity = new Vector3(moveVel.x * 2, moveVel.y, moveVel.z * 2);
 
         // Starts a new coroutine every frame that the player moves.
         StartCoroutine(footstepsScript.PlayFootstep(moveVel.sqrMagnitude));

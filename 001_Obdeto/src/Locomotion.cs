@@ -129,10 +129,11 @@ public class Locomotion : MonoBehaviour
     {
         input = VRControls.instance.StickSecondary;
 
-        // Zeroing x and z without renormalising leaves a non-unit quaternion; Unity's rotation of
-        // a vector then scales it, so speed can vary with head pitch.
+        // Zeroing x and z leaves a non-unit quaternion, which would scale and turn the vector it
+        // rotates with head pitch; it is normalised to the head's yaw.
         Quaternion headYaw = vrCamera.transform.rotation;
         headYaw.x = headYaw.z = 0;
+        headYaw = headYaw.normalized;
 
         Vector3 dir = headYaw * Vector3.forward * input.y + headYaw * Vector3.right * input.x;
         // Keeps the current vertical velocity so gravity still acts; horizontal speed equals stick

@@ -106,8 +106,8 @@ public class VRControls : MonoBehaviour
         {
             triggerPrimary = Valve.VR.SteamVR_Input.GetFloat("default", "Squeeze", controllersFlipped ? Valve.VR.SteamVR_Input_Sources.LeftHand : Valve.VR.SteamVR_Input_Sources.RightHand);
             triggerSecondary = Valve.VR.SteamVR_Input.GetFloat("default", "Squeeze", controllersFlipped ? Valve.VR.SteamVR_Input_Sources.RightHand : Valve.VR.SteamVR_Input_Sources.LeftHand);
-            // Always reads leftHand, even when the controllers are flipped.
-            gripSecondary = leftHand.grabGripAction.state ? 1 : 0;
+            // The hands share one grab-grip action, so the secondary hand's source is read.
+            gripSecondary = leftHand.grabGripAction.GetState(controllersFlipped ? Valve.VR.SteamVR_Input_Sources.RightHand : Valve.VR.SteamVR_Input_Sources.LeftHand) ? 1 : 0;
         }
     }
 

@@ -40,6 +40,8 @@ namespace Valve.VR
                 return false;
             }
         }
+
+        public bool GetState(SteamVR_Input_Sources source) => Read(source) is bool held && held;
     }
 
     public class SteamVR_Action_Single : SteamVR_Action, ISteamVR_Action_In { }

@@ -56,7 +56,7 @@ namespace Valve.VR
             && actionsByPath.TryGetValue(set.fullPath + "/in/" + action, out SteamVR_Action found) ? found as T : null;
 
         public static bool GetState(string actionSet, string action, SteamVR_Input_Sources source) =>
-            GetAction<SteamVR_Action_Boolean>(actionSet, action)?.Read(source) is bool held && held;
+            GetAction<SteamVR_Action_Boolean>(actionSet, action)?.GetState(source) == true;
 
         public static float GetFloat(string actionSet, string action, SteamVR_Input_Sources source)
         {

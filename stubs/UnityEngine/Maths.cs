@@ -70,7 +70,7 @@ namespace UnityEngine
 
         public static Quaternion identity => new Quaternion(0, 0, 0, 1);
 
-        internal Quaternion normalized
+        public Quaternion normalized
         {
             get
             {
