@@ -29,10 +29,10 @@ public class IngameVR_Restart : VRButton
         }
 
         canPress = false;
-        StartCoroutine(GoToMenu());
+        StartCoroutine(RestartScene());
     }
 
-    private IEnumerator GoToMenu()
+    private IEnumerator RestartScene()
     {
         OVRScreenFade fade = FindObjectOfType<OVRScreenFade>();
 

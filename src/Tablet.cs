@@ -82,9 +82,9 @@ public class Tablet : MonoBehaviour
         }
     }
 
-    public virtual void ToggleDoneButton(bool _true)
+    public virtual void ToggleDoneButton(bool visible)
     {
-        doneButtonPanel.SetActive(_true);
+        doneButtonPanel.SetActive(visible);
     }
 
     public virtual void DoneButtonClicked()

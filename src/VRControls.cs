@@ -86,11 +86,11 @@ public class VRControls : MonoBehaviour
         {
             // On Valve hardware the touchpad stands in for a stick, and it reports a value only
             // while clicked, so a resting thumb gives zero and never moves or turns the player.
-            bool isTouchingLeftTouchpad = Valve.VR.SteamVR_Input.GetState("default", "TouchpadClick", controllersFlipped ? Valve.VR.SteamVR_Input_Sources.LeftHand : Valve.VR.SteamVR_Input_Sources.RightHand);
-            bool isTouchingRightTouchpad = Valve.VR.SteamVR_Input.GetState("default", "TouchpadClick", controllersFlipped ? Valve.VR.SteamVR_Input_Sources.RightHand : Valve.VR.SteamVR_Input_Sources.LeftHand);
+            bool isTouchingPrimaryTouchpad = Valve.VR.SteamVR_Input.GetState("default", "TouchpadClick", controllersFlipped ? Valve.VR.SteamVR_Input_Sources.LeftHand : Valve.VR.SteamVR_Input_Sources.RightHand);
+            bool isTouchingSecondaryTouchpad = Valve.VR.SteamVR_Input.GetState("default", "TouchpadClick", controllersFlipped ? Valve.VR.SteamVR_Input_Sources.RightHand : Valve.VR.SteamVR_Input_Sources.LeftHand);
 
-            stickPrimary = isTouchingLeftTouchpad ? Valve.VR.SteamVR_Input.GetVector2("default", "TouchpadTouch", controllersFlipped ? Valve.VR.SteamVR_Input_Sources.LeftHand : Valve.VR.SteamVR_Input_Sources.RightHand) : Vector2.zero;
-            stickSecondary = isTouchingRightTouchpad ? Valve.VR.SteamVR_Input.GetVector2("default", "TouchpadTouch", controllersFlipped ? Valve.VR.SteamVR_Input_Sources.RightHand : Valve.VR.SteamVR_Input_Sources.LeftHand) : Vector2.zero;
+            stickPrimary = isTouchingPrimaryTouchpad ? Valve.VR.SteamVR_Input.GetVector2("default", "TouchpadTouch", controllersFlipped ? Valve.VR.SteamVR_Input_Sources.LeftHand : Valve.VR.SteamVR_Input_Sources.RightHand) : Vector2.zero;
+            stickSecondary = isTouchingSecondaryTouchpad ? Valve.VR.SteamVR_Input.GetVector2("default", "TouchpadTouch", controllersFlipped ? Valve.VR.SteamVR_Input_Sources.RightHand : Valve.VR.SteamVR_Input_Sources.LeftHand) : Vector2.zero;
         }
     }
 
