@@ -81,8 +81,7 @@ public class InspectPlayer2d : MonoBehaviour
     }
     private void RotatePlayer()
     {
-        Quaternion rot = Quaternion.Euler(0, rotY, 0);
-        character.transform.rotation = rot;
+        character.transform.rotation = Quaternion.Euler(0, rotY, 0);
     }
     public void SetGameObjectsActived(bool value)
     {

@@ -78,9 +78,8 @@ public class Joystick : MonoBehaviour
                 {
                     case TouchPhase.Began:
                         RaycastHit hit;
-                        Ray ray1 = playerCamera.ScreenPointToRay(touch.position);
                         // The raycast result is not used.
-                        Physics.Raycast(ray1, out hit);
+                        Physics.Raycast(playerCamera.ScreenPointToRay(touch.position), out hit);
 
                         // While a menu or the tablet is visible, new touches are ignored, and any
                         // touches later in the loop are skipped too.

@@ -51,8 +51,7 @@ public class MainMenuLanguageButton : VRButton
     public override void Select()
     {
         UISoundManager.instance.PlayButtonClickSound();
-        string language = GetLanguage();
-        LocalizationManager.Instance.ChangeLanguge(language);
+        LocalizationManager.Instance.ChangeLanguge(GetLanguage());
         languageContainer.SetActive(false);
     }
 }

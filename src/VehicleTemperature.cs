@@ -27,7 +27,6 @@ public class VehicleTemperature : MonoBehaviour
         Quaternion rot = lightSystem.PowerOn ? isWarm ? Quaternion.Euler(warmRot) : Quaternion.Euler(defaultRot) : Quaternion.Euler(defaultRot);
         // Moves 1% of the way per frame, so the needle drifts slowly and at a rate tied to frame
         // rate.
-        var newR = Quaternion.Lerp(tempPointer.transform.localRotation, rot, 0.01f);
-        tempPointer.transform.localRotation = newR;
+        tempPointer.transform.localRotation = Quaternion.Lerp(tempPointer.transform.localRotation, rot, 0.01f);
     }
 }
